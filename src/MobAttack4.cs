@@ -49,6 +49,8 @@ public class MobAttack4 : MonoBehaviour
             {
                 anim.SetBool("isAttackReady", true);
 
+                clone = Instantiate(HitPrefab, mobHitSpawn.position, mobHitSpawn.rotation) as Rigidbody2D;
+
                 attackDone = true;
             }
 
