@@ -56,13 +56,14 @@ namespace UnityEngine
 
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool InScene => !destroyed && (transform.parent == null ? !prefab : transform.parent.gameObject.InScene);
+        internal bool InPlay => InScene && activeInHierarchy;
         internal IEnumerable<GameObject> Tree() => transform.children.SelectMany(c => c.gameObject.Tree()).Prepend(this);
 
         public T AddComponent<T>() where T : Component, new()
         {
             var component = new T { gameObject = this };
             components.Add(component);
-            if (component is MonoBehaviour behaviour && InScene && activeInHierarchy) Engine.Send(behaviour, "Awake");
+            if (component is MonoBehaviour behaviour && InPlay) Engine.Send(behaviour, "Awake");
             return component;
         }
 
@@ -224,14 +225,14 @@ namespace UnityEngine
             }
         }
 
-        internal static IEnumerable<GameObject> Live() => objects.Where(g => g.InScene && g.activeInHierarchy);
+        internal static IEnumerable<GameObject> Live() => objects.Where(g => g.InPlay);
         internal static IEnumerable<T> Live<T>() => Live().SelectMany(g => g.GetComponents<T>());
         static List<MonoBehaviour> Running(bool started) => Live<MonoBehaviour>().Where(b => b.started == started).ToList();
-        static bool Runs(MonoBehaviour b) => b.enabled && b.gameObject.InScene && b.gameObject.activeInHierarchy;
+        static bool Runs(MonoBehaviour b) => b.enabled && b.gameObject.InPlay;
 
         internal static void Wake(GameObject root)
         {
-            foreach (var b in root.Tree().Where(g => g.InScene && g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList())
+            foreach (var b in root.Tree().Where(g => g.InPlay).SelectMany(g => g.GetComponents<MonoBehaviour>()).ToList())
                 if (!b.awoken) Send(b, "Awake");
         }
 

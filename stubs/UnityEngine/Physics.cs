@@ -74,12 +74,13 @@ namespace UnityEngine
             foreach (var body in Engine.Live<Rigidbody2D>().ToList())
             {
                 body.velocity += gravity * body.gravityScale * Time.deltaTime;
-                var own = body.gameObject.Tree().SelectMany(g => g.GetComponents<Collider2D>()).ToList();
+                var own = Solid(body.gameObject.Tree().SelectMany(g => g.GetComponents<Collider2D>())).ToList();
+                var others = Solid(Engine.Live<Collider2D>()).Except(own).ToList();
                 for (var axis = 0; axis < 2; axis++)
                 {
                     var before = body.transform.position;
                     body.transform.position = before + (axis == 0 ? new Vector3(body.velocity.x, 0) : new Vector3(0, body.velocity.y)) * Time.deltaTime;
-                    if (!Solid(own).Any(a => Solid(Engine.Live<Collider2D>()).Except(own).Any(a.Touches))) continue;
+                    if (!own.Any(a => others.Any(a.Touches))) continue;
                     body.transform.position = before;
                     body.velocity = axis == 0 ? new Vector2(0, body.velocity.y) : new Vector2(body.velocity.x, 0);
                 }
@@ -89,7 +90,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<Collider2D> Solid(IEnumerable<Collider2D> colliders) =>
-            colliders.Where(c => !c.isTrigger && c.enabled && c.gameObject.InScene && c.gameObject.activeInHierarchy);
+            colliders.Where(c => !c.isTrigger && c.enabled && c.gameObject.InPlay);
 
         /// <summary>Sends trigger messages per pair of objects: enter on the first touch, stay after, exit when none is left.</summary>
         static void Contacts<T>(Dictionary<(GameObject, GameObject), BoxShape> known, string enter, string stay, string exit) where T : BoxShape
@@ -102,7 +103,7 @@ namespace UnityEngine
                         now.TryAdd((a.gameObject, b.gameObject), b);
             foreach (var pair in known.Keys.Except(now.Keys).ToList())
             {
-                if (pair.Item1.InScene && pair.Item1.activeInHierarchy) pair.Item1.SendMessage(exit, known[pair]);
+                if (pair.Item1.InPlay) pair.Item1.SendMessage(exit, known[pair]);
                 known.Remove(pair);
             }
             foreach (var (pair, other) in now)
