@@ -205,7 +205,7 @@ namespace UnityEngine
         public static void Frame(params string[] keys)
         {
             Input.Hold(keys);
-            foreach (var b in Running(false)) if (!b.started && Runs(b)) { b.started = true; Send(b, "Start"); }
+            foreach (var b in Running(false)) if (Runs(b)) { b.started = true; Send(b, "Start"); }
             foreach (var b in Running(true)) if (Runs(b)) Send(b, "FixedUpdate");
             Physics2D.Step();
             foreach (var b in Running(true)) if (Runs(b)) Send(b, "Update");
