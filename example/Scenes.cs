@@ -238,7 +238,8 @@ public static class Scenes
         var move = Player.GetComponent<Movement3>();
         var stats = Player.GetComponent<CharacterStats>();
         var icon = Object.FindObjectsOfType(typeof(ElementUIDisable)).Cast<ElementUIDisable>().FirstOrDefault(i => i.img && i.img.color.r > 1);
-        var mob = Mob ? Mob.GetComponent<MobHealth5>().currhealth.ToString() : "gone";
+        var mobAnim = Mob ? Mob.GetComponent<EnemyAI>().anim : null;
+        var mob = Mob ? $"{Mob.GetComponent<MobHealth5>().currhealth} x {Mob.transform.position.x:0.00}{(mobAnim.GetBool("isMoving") ? " walking" : "")}{(mobAnim.GetBool("isAttackReady") ? " attacks" : "")}" : "gone";
         var boss = Boss ? $"{Boss.GetComponent<TikmanangHealth>().currhealth} ai {(Boss.GetComponent<EnemyAI>().enabled ? "on" : "off")}" : "gone";
         return $"frame {frame} scene 1 | player {(Vector2)Player.transform.position} v {Player.GetComponent<Rigidbody2D>().velocity}"
             + $" {(move.facingRight ? "right" : "left")}{(move.grounded ? " grounded" : "")}{(move.wallSliding ? " sliding" : "")}"
