@@ -9,7 +9,7 @@ public class walkAudio: StateMachineBehaviour {
     Movement3 playerScript; 
 
 	// OnStateEnter is called when a transition starts and the state machine starts to evaluate this state
-	void OnStateEnter () {
+	override public void OnStateEnter (Animator animator, AnimatorStateInfo stateInfo, int layerIndex) {
 
         // Runs on every state entry, finding the object tagged Player and taking its Movement3
         // each time. PlayWalkAudio then starts or stops the footstep clip depending on input and

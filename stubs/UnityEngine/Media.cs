@@ -8,7 +8,10 @@ namespace UnityEngine
     public class AudioClip : Object { }
     public class Sprite : Object { }
     public class Material : Object { }
-    public class StateMachineBehaviour : Object { }
+    public class StateMachineBehaviour : Object
+    {
+        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
+    }
 
     /// <summary>One state of a controller: held while its bool parameter is true or its int one is not 0.</summary>
     public class AnimatorState
@@ -64,7 +67,7 @@ namespace UnityEngine
                 ?? controller?.states[0];
             if (state == current) return;
             current = state;
-            foreach (var behaviour in state?.behaviours ?? new StateMachineBehaviour[0]) Engine.Send(behaviour, "OnStateEnter");
+            foreach (var behaviour in state?.behaviours ?? new StateMachineBehaviour[0]) behaviour.OnStateEnter(this, GetCurrentAnimatorStateInfo(0), 0);
         }
 
         internal override Object Copy()
