@@ -8,6 +8,10 @@ public class Jump : MonoBehaviour
     private float jumpSpeed;
 
     private Vector3 velocity;
+
+    public Transform groundCheck;
+    public float groundRadius = 0.5f;
+    public LayerMask whatIsGround;
     
     // Use this for initialization
     void Start ()
@@ -17,7 +21,7 @@ public class Jump : MonoBehaviour
     
     // Update is called once per frame
     void Update () {
-        if (Input.GetKey("w"))
+        if (Input.GetKey("w") && Physics2D.OverlapCircle(groundCheck.position, groundRadius, whatIsGround))
         {
             Debug.Log("pressed");
             velocity =  GetComponent<Rigidbody2D>().velocity;

@@ -148,11 +148,15 @@ public class GameTests
         Run(1, "space");
         Assert.Equal(rising - Fall, Body.velocity.y, 3);
 
-        var body = new GameObject("body").AddComponent<Rigidbody2D>();
-        body.gravityScale = 0;
-        body.gameObject.AddComponent<Jump>().jumpHeight = 2;
+        var jump = Make("body", 100, 0.4f).AddComponent<Jump>();
+        var body = jump.gameObject.AddComponent<Rigidbody2D>();
+        jump.jumpHeight = 2;
+        jump.groundCheck = jump.transform;
+        jump.whatIsGround = 1 << Ground;
         Run(1, "w");
         Assert.Equal(launch, body.velocity.y, 3);
+        Run(10, "w");
+        Assert.Equal(launch - 10 * Fall, body.velocity.y, 3);
     }
 
     [Fact]
