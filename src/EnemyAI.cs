@@ -68,6 +68,7 @@ public class EnemyAI : MonoBehaviour {
 				dir = (target.position - myTransform.position); ///look at the player
 				dir.Normalize();	//normalize the direction and speed
 				myTransform.position += dir * movespeed * Time.deltaTime; //Translate the position
+				isMoving = true;
 		}
 	}
 

@@ -299,11 +299,11 @@ public class GameTests
         Load(1);
         var ai = Mob.GetComponent<EnemyAI>();
         var x = Mob.transform.position.x;
+        Mob.transform.position = new Vector3(x, 1); // level with the player, so the chase runs straight
         Place(21);
         Run(2);
         Assert.True(ai.isMoving && Mob.transform.position.x < x);
-        Run(1);
-        Assert.True(ai.anim.GetBool("isMoving"));
+        Assert.All(Enumerable.Range(0, 20), _ => { Run(1); Assert.True(ai.isMoving && ai.anim.GetBool("isMoving")); });
         Run(200);
         Assert.InRange(Vector3.Distance(Player.transform.position, Mob.transform.position), 1.9f, 2);
         Assert.False(ai.isMoving);
