@@ -64,6 +64,14 @@ public class MobAttack4 : MonoBehaviour
             }
         }
 
+        void OnTriggerExit2D(Collider2D other)
+        {
+            if (other.tag == "PlayerHitBox")
+            {
+                proximityCheck = false;
+            }
+        }
+
     void AttackReset()
     {
         if (attackDone == true)

@@ -333,6 +333,8 @@ public class GameTests
             Assert.False(GameObject.Find("mob_hit"));
             frames = 10;
         }
+        Place(10);
+        Assert.Equal(300, Until(() => GameObject.Find("mob_hit")));
     }
 
     [Fact]
