@@ -29,7 +29,7 @@ public class TikmanangAttack : MonoBehaviour {
 	
 	}
 
-    void Update()
+    void FixedUpdate()
     {
         attackTimer += Time.deltaTime;
 
