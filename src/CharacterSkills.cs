@@ -167,7 +167,7 @@ public class CharacterSkills : MonoBehaviour
     public void FireDecalSpawn()
     {
 
-        clone = Instantiate(fireObj_1, fireSpawnPoint.position, fireSpawnPoint.rotation) as Rigidbody2D;
+        clone = Instantiate(fireObj_1, fireSpawnPoint.position, fireSpawnPoint.rotation);
         clone.transform.SetParent(fireSpawnPoint);
 
         if (flipped.facingRight == false)
@@ -179,7 +179,7 @@ public class CharacterSkills : MonoBehaviour
 
         public void WindDecalSpawn()
         {
-            clone = Instantiate(windObj_1, windSpawnPoint.position, windSpawnPoint.rotation) as Rigidbody2D;
+            clone = Instantiate(windObj_1, windSpawnPoint.position, windSpawnPoint.rotation);
             clone.transform.SetParent(windSpawnPoint);
           
             if (flipped.facingRight == false)
@@ -190,7 +190,7 @@ public class CharacterSkills : MonoBehaviour
 
         public void WaterDecalSpawn()
         {
-            clone = Instantiate(waterObj_1, waterSpawnPoint.position, waterSpawnPoint.rotation) as Rigidbody2D;
+            clone = Instantiate(waterObj_1, waterSpawnPoint.position, waterSpawnPoint.rotation);
             clone.transform.SetParent(waterSpawnPoint);
             if (flipped.facingRight == false)
             {
@@ -203,7 +203,7 @@ public class CharacterSkills : MonoBehaviour
 
 
 
-            clone = Instantiate(earthObj_1, earthSpawnPoint.position, earthSpawnPoint.rotation) as Rigidbody2D;
+            clone = Instantiate(earthObj_1, earthSpawnPoint.position, earthSpawnPoint.rotation);
 
             if (flipped.facingRight == false)
             {
@@ -214,7 +214,7 @@ public class CharacterSkills : MonoBehaviour
         public void SlashDecalSpawn()
         {
 
-            clone = Instantiate(slashObj, slashSpawnPoint.position, slashSpawnPoint.rotation) as Rigidbody2D;
+            clone = Instantiate(slashObj, slashSpawnPoint.position, slashSpawnPoint.rotation);
             clone.transform.SetParent(slashSpawnPoint);
 
             if (flipped.facingRight == false)

@@ -49,7 +49,7 @@ public class MobAttack4 : MonoBehaviour
             {
                 anim.SetBool("isAttackReady", true);
 
-                clone = Instantiate(HitPrefab, mobHitSpawn.position, mobHitSpawn.rotation) as Rigidbody2D;
+                clone = Instantiate(HitPrefab, mobHitSpawn.position, mobHitSpawn.rotation);
 
                 attackDone = true;
             }
