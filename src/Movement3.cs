@@ -84,11 +84,11 @@ public class Movement3 : MonoBehaviour
         // step: -1 for a wall on the left, otherwise 1, including when no wall is touched.
         int wallXdirection = wallgrabLeft ? -1 : 1;
         
-        grounded = Physics2D.OverlapCircle(groundCheck.position, groundRadius, whatIsGround) ? true : false;
+        grounded = Physics2D.OverlapCircle(groundCheck.position, groundRadius, whatIsGround);
         anim.SetBool("isGrounded", grounded);
         // OverlapArea treats the two transforms as opposite corners of the box it tests.
-        wallgrabLeft = Physics2D.OverlapArea(leftWallCheck.position, leftWallCheck_B.position, whatIsWall) ? true : false;
-        wallgrabRight = Physics2D.OverlapArea(rightWallCheck.position, rightWallCheck_B.position, whatIsWall) ? true : false;
+        wallgrabLeft = Physics2D.OverlapArea(leftWallCheck.position, leftWallCheck_B.position, whatIsWall);
+        wallgrabRight = Physics2D.OverlapArea(rightWallCheck.position, rightWallCheck_B.position, whatIsWall);
 
         input = new Vector2(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"));
 
