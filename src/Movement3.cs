@@ -119,9 +119,9 @@ public class Movement3 : MonoBehaviour
 
         if ((wallgrabLeft || wallgrabRight) && !grounded) {
 
-            Vector2 v3 = GetComponent<Rigidbody2D>().velocity;
+            Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
 
-            if(v3.y < 0) { // moving down
+            if(velocity.y < 0) { // moving down
 
                 // A slide needs the character falling, off the ground, touching a wall and holding
                 // the key in the direction it faces.
